@@ -1,0 +1,9 @@
+namespace Client.BundleServices.Portable.Interfaces
+{
+    /// <summary>
+    /// Bundle manager interface
+    /// </summary>
+    public interface IBundleManager
+    {
+    }
+}
