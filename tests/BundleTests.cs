@@ -9,6 +9,7 @@ namespace Client.BundleServices.Portable.Tests
     using System.Text;
     using System.Threading.Tasks;
 
+    using Client.BundleServices.Portable.Classes;
     using Client.BundleServices.Portable.Example;
     using Client.BundleServices.Portable.Interfaces;
     using Client.Core.Portable.Enums;
@@ -18,7 +19,7 @@ namespace Client.BundleServices.Portable.Tests
 
     /// <summary>
     /// Runs the jobs of Bundle, joined as the example joins it, on a zip bundle made in a temporary folder:
-    /// a.txt has plain properties, b.txt encrypted ones and c.txt none.
+    /// the properties of a.txt hold its title, those of b.txt its size, both encrypted with the file's key, and c.txt has none.
     /// </summary>
     public class BundleTests : IDisposable
     {
@@ -64,7 +65,16 @@ namespace Client.BundleServices.Portable.Tests
         }
 
         [Fact]
-        public async Task GetFileTitle_GivesOwnTitleFromPlainFileProperties()
+        public async Task GetTitle_ReadsInformationThatTheSourceGivesInPieces()
+        {
+            using (IBundle bundle = new Bundle(null, new PiecewiseInfoSource("title=Bundle"), null, null, new TextAttributeSerializer()))
+            {
+                Assert.Equal("Bundle", await bundle.GetTitle());
+            }
+        }
+
+        [Fact]
+        public async Task GetFileTitle_GivesOwnTitleFromFilePropertiesDecryptedWithFileKey()
         {
             using (IBundle bundle = Open())
             {
@@ -97,7 +107,7 @@ namespace Client.BundleServices.Portable.Tests
         [Theory]
         [InlineData("a.txt")]
         [InlineData("c.txt")]
-        public async Task GetFileSize_GivesMinusOneWhereFilePropertiesDoNotDecryptOrAreMissing(string path)
+        public async Task GetFileSize_GivesMinusOneWhereFilePropertiesLackSizeOrAreMissing(string path)
         {
             using (IBundle bundle = Open())
             {
@@ -129,7 +139,7 @@ namespace Client.BundleServices.Portable.Tests
                 Add(archive, "info", Encoding.UTF8.GetBytes(info));
                 Add(archive, "properties", Encrypt("attributes", properties));
                 Add(archive, "files/a.txt", Encrypt("files/a.txt", "Hello"));
-                Add(archive, "props/a.txt", Encoding.UTF8.GetBytes("title=Own"));
+                Add(archive, "props/a.txt", Encrypt("files/a.txt", "title=Own"));
                 Add(archive, "props/b.txt", Encrypt("files/b.txt", "size=5"));
             }
             File.WriteAllLines(keysPath, keys.Select(key => key.Key + "=" + Convert.ToBase64String(key.Value)));
@@ -151,6 +161,24 @@ namespace Client.BundleServices.Portable.Tests
             using (Stream stream = archive.CreateEntry(name).Open())
             {
                 stream.Write(data, 0, data.Length);
+            }
+        }
+
+        /// <summary>
+        /// An information source whose stream gives one byte a read, as a network stream may.
+        /// </summary>
+        private class PiecewiseInfoSource : MemoryStream, IBundleInfoSource
+        {
+            public PiecewiseInfoSource(string info) : base(Encoding.UTF8.GetBytes(info)) { }
+
+            public Task<Stream> ReadInfo()
+            {
+                return Task.FromResult<Stream>(this);
+            }
+
+            public override int Read(byte[] buffer, int offset, int count)
+            {
+                return base.Read(buffer, offset, Math.Min(count, 1));
             }
         }
     }

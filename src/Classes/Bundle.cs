@@ -70,10 +70,10 @@ namespace Client.BundleServices.Portable.Classes
         /// </summary>
         public async Task<string> GetStartFileName()
         {
-            Stream encryptedStream = await GetAttributesStream(BundleAttributeDictionaryType.Properties);
+            using Stream encryptedStream = await GetAttributesStream(BundleAttributeDictionaryType.Properties);
             // The start file name lives in the Properties dictionary, which is decrypted with the
             // bundle-wide attributes key.
-            Stream stream = DecryptAttributesStream(encryptedStream);
+            using Stream stream = DecryptAttributesStream(encryptedStream);
             IAttributeDictionary attributes = await GetAttributesDictionary(stream);
             // A missing key or a non-string value throws here; no fallback is applied for the
             // start file.
@@ -85,7 +85,7 @@ namespace Client.BundleServices.Portable.Classes
         /// </summary>
         public async Task<string> GetTitle()
         {
-            Stream encryptedStream = await GetAttributesStream(BundleAttributeDictionaryType.Information);
+            using Stream encryptedStream = await GetAttributesStream(BundleAttributeDictionaryType.Information);
             // The Information dictionary is stored unencrypted, so it is parsed as read.
             Stream stream = encryptedStream; //Not encrypted
             IAttributeDictionary attributes = await GetAttributesDictionary(stream);
@@ -99,10 +99,9 @@ namespace Client.BundleServices.Portable.Classes
         /// <param name="filePath">Path to the file.</param>
         protected async Task<string> GetFileTitle(IBundleFilePropertiesSource filePropertiesSource, string filePath)
         {
-            Stream encryptedStream = await filePropertiesSource.ReadFileProperties(filePath);
-            // File properties are parsed as read, with no decryption, while GetFileSize decrypts
-            // the same stream with the file key first.
-            Stream stream = encryptedStream; //Not encrypted
+            using Stream encryptedStream = await filePropertiesSource.ReadFileProperties(filePath);
+            // File properties are decrypted with the file's own key, as in GetFileSize.
+            using Stream stream = DecryptFileAttributesStream(encryptedStream, filePath);
             IAttributeDictionary attributes = await GetAttributesDictionary(stream);
             return (string)attributes["title"];
         }
@@ -114,10 +113,10 @@ namespace Client.BundleServices.Portable.Classes
         /// <param name="filePath">Path to the file.</param>
         protected async Task<int> GetFileSize(IBundleFilePropertiesSource filePropertiesSource, string filePath)
         {
-            Stream encryptedStream = await filePropertiesSource.ReadFileProperties(filePath);
-            // Unlike the title path, file properties are decrypted here with the file's own key,
+            using Stream encryptedStream = await filePropertiesSource.ReadFileProperties(filePath);
+            // As in the title path, file properties are decrypted here with the file's own key,
             // not the bundle attributes key, before the size is read.
-            Stream stream = DecryptFileAttributesStream(encryptedStream, filePath);
+            using Stream stream = DecryptFileAttributesStream(encryptedStream, filePath);
             IAttributeDictionary attributes = await GetAttributesDictionary(stream);
             return Convert.ToInt32(attributes["size"]);
         }
@@ -247,7 +246,12 @@ namespace Client.BundleServices.Portable.Classes
             // The stream must support Length. Its size is cast to int, so the whole stream is read
             // into a single buffer.
             byte[] bytes = new byte[length];
-            stream.Read(bytes, 0, length);
+            int offset = 0;
+            int count;
+            while (offset < length && (count = stream.Read(bytes, offset, length - offset)) > 0)
+            {
+                offset += count;
+            }
 
             //Deserialize and return
             return AttributeSerializer.Deserialize(bytes);
