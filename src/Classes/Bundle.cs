@@ -85,9 +85,8 @@ namespace Client.BundleServices.Portable.Classes
         /// </summary>
         public async Task<string> GetTitle()
         {
-            using Stream encryptedStream = await GetAttributesStream(BundleAttributeDictionaryType.Information);
+            using Stream stream = await GetAttributesStream(BundleAttributeDictionaryType.Information);
             // The Information dictionary is stored unencrypted, so it is parsed as read.
-            Stream stream = encryptedStream; //Not encrypted
             IAttributeDictionary attributes = await GetAttributesDictionary(stream);
             return (string)attributes["title"];
         }
