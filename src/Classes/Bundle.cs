@@ -230,8 +230,8 @@ namespace Client.BundleServices.Portable.Classes
         protected Stream DecryptFileAttributesStream(Stream stream, string filePath)
         {
             IBundleKeyProvider keyProvider = (IBundleKeyProvider)KeyProvider;
-            byte[] attributesKey = keyProvider.GetFileKey(filePath);
-            return Decryptor.Decrypt(attributesKey, stream);
+            byte[] fileKey = keyProvider.GetFileKey(filePath);
+            return Decryptor.Decrypt(fileKey, stream);
         }
 
         /// <summary>
