@@ -192,23 +192,19 @@ namespace Client.BundleServices.Portable.Classes
         /// <param name="type">Type of the attributes stream.</param>
         protected async Task<Stream> GetAttributesStream(BundleAttributeDictionaryType type)
         {
-            Stream stream;
             switch (type)
             {
                 // Each dictionary type needs a different source interface, and the cast throws if
                 // the source lacks it.
                 case BundleAttributeDictionaryType.Properties:
-                    stream = await ((IBundlePropertiesSource)Source).ReadProperties();
-                    break;
+                    return await ((IBundlePropertiesSource)Source).ReadProperties();
                 case BundleAttributeDictionaryType.Information:
-                    stream = await ((IBundleInfoSource)Source).ReadInfo();
-                    break;
+                    return await ((IBundleInfoSource)Source).ReadInfo();
                 default:
                     // Only Properties and Information are supported; any other value is rejected
                     // before the source is touched.
                     throw new ArgumentException("Invalid type.", "type");
             }
-            return stream;
         }
 
         /// <summary>
